@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts;
-using AssemblyCSharp;
 
 public class HowtoPlay : MonoBehaviour {
 	public GameObject Play;

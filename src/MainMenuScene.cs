@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts;
-using AssemblyCSharp;
 
 public class MainMenuScene : MonoBehaviour {
 
