@@ -35,7 +35,8 @@ namespace UnityEngine {
 			pendingLevel = -1;
 		}
 
-		public static void Frame () {
+		// press: the UI's part of the frame, after the scripts' Start and before their Update.
+		public static void Frame (Action press = null) {
 			delta = 0.02 * Time.timeScale;
 			now += delta; level += delta; frame++;
 			if (delta > 0) Physics.Step((float) delta);
@@ -44,6 +45,7 @@ namespace UnityEngine {
 				s.started = true;
 				Call(s, "Start", null);
 			}
+			if (press != null) press();
 			foreach (var s in scripts.Where(s => s.gameObject.live && s.enabled)) Call(s, "Update", null);
 			for (int i = 0; i < invokes.Count; i++) {
 				var due = invokes[i];
