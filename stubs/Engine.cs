@@ -46,7 +46,7 @@ namespace UnityEngine {
 				Call(s, "Start", null);
 			}
 			if (press != null) press();
-			foreach (var s in scripts.Where(s => s.gameObject.live && s.enabled)) Call(s, "Update", null);
+			foreach (var s in scripts.Where(s => s.gameObject.live && s.enabled && s.started)) Call(s, "Update", null);
 			for (int i = 0; i < invokes.Count; i++) {
 				var due = invokes[i];
 				if (due.due > now + 1e-5) continue;
@@ -57,7 +57,7 @@ namespace UnityEngine {
 				if (!r.owner.gameObject.live) routines.Remove(r);
 				else if (r.due <= now + 1e-5 && r.frame < frame) { routines.Remove(r); r.Step(); }
 			}
-			foreach (var s in scripts.Where(s => s.gameObject.live && s.enabled)) Call(s, "LateUpdate", null);
+			foreach (var s in scripts.Where(s => s.gameObject.live && s.enabled && s.started)) Call(s, "LateUpdate", null);
 			if (pendingLevel >= 0) Switch();
 		}
 

@@ -6,12 +6,24 @@ using Xunit;
 
 // Runs typed commands through the host's own command runner and hands back what it logged.
 static class Host {
+	static Runner runner;
+	static StringWriter log;
+
 	public static string Run (string commands, Action setup = null) {
-		var log = new StringWriter();
-		var runner = new Runner(log);
+		log = new StringWriter();
+		runner = new Runner(log);
 		if (setup != null) setup();
-		runner.RunAll(new StringReader(commands));
+		More(commands);
 		return log.ToString();
+	}
+
+	// More commands to the same run; what they logged, which holds no error.
+	public static string More (string commands) {
+		int from = log.ToString().Length;
+		runner.RunAll(new StringReader(commands));
+		string said = log.ToString().Substring(from);
+		Assert.DoesNotContain("error:", said);
+		return said;
 	}
 
 	// The log from the first line that contains start on.
