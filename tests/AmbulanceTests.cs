@@ -24,16 +24,16 @@ show GameOverDialoge
 wait 1.6
 show ScoreGameOver
 prefs");
-		Assert.Contains("Main Camera active=True pos=(0.0, 5.0, -10.0)\ncontrols active=False", log);
-		Assert.Contains("Main Camera active=True pos=(4.0, 5.0, -10.8)", log);
-		Assert.Contains("strecher active=False", log);
-		Assert.Contains("Main Camera active=True pos=(0.0, 2.0, -6.0)\ncontrols active=True", log);
-		Assert.Contains("Ambulance active=True pos=(0.0, 0.0, 0.0)\nAmbulance active=True pos=(0.", log);
+		log.Has("Main Camera active=True pos=(0.0, 5.0, -10.0)\ncontrols active=False",
+			"Main Camera active=True pos=(4.0, 5.0, -10.8)",
+			"strecher active=False",
+			"Main Camera active=True pos=(0.0, 2.0, -6.0)\ncontrols active=True",
+			"Ambulance active=True pos=(0.0, 0.0, 0.0)\nAmbulance active=True pos=(0.");
 		Assert.DoesNotContain("Ambulance active=True pos=(0.0, 0.0, 0.0)\nAmbulance active=True pos=(0.0,", log);
-		Assert.Contains("Ambulance active=True pos=(0.0, 0.0, 30.0) off=AudioSource,CarController,Rotation\ncontrols active=False", log);
-		Assert.Contains("GameOverDialoge active=False", log);
+		log.Has("Ambulance active=True pos=(0.0, 0.0, 30.0) off=AudioSource,CarController,Rotation\ncontrols active=False",
+			"GameOverDialoge active=False");
 		Assert.Contains("sound mission_complete", log.After("GameOverDialoge active=False"));
-		Assert.Contains("text=\"1000\"", log);
-		Assert.Contains("levels=8", log);
+		log.Has("text=\"1000\"",
+			"levels=8");
 	}
 }

@@ -25,10 +25,10 @@ public class CityTests {
 	[Fact]
 	public void PunchingACitizenAheadScoresWhenTheCoinsFall () {
 		string log = Host.Run("load 12\nwait 0.1\nsend Max.punching\nshow citizen1\nshow citizen1Dead(Clone)\nshow cashFall\nwait 1\nshow cashFall\nprefs");
-		Assert.Contains("sound DeathSound\ncitizen1 active=False pos=(0.0, 0.0, 9.9)", log);
-		Assert.Contains("citizen1Dead(Clone) active=True pos=(0.0, 0.0, 9.9)\ncashFall active=True", log);
-		Assert.Contains("sound coinSound\ncashFall active=False", log);
-		Assert.Contains("kills=1\nScore=500\n", log);
+		log.Has("sound DeathSound\ncitizen1 active=False pos=(0.0, 0.0, 9.9)",
+			"citizen1Dead(Clone) active=True pos=(0.0, 0.0, 9.9)\ncashFall active=True",
+			"sound coinSound\ncashFall active=False",
+			"kills=1\nScore=500\n");
 		log = Host.Run("load 12\nwait 0.1\nhold 1.8 joystick@40,0\nsend Max.punching\nwait 1.5\nprefs");
 		Assert.DoesNotContain("sound", log);
 		Assert.DoesNotContain("Score=", log);
@@ -54,11 +54,11 @@ public class CityTests {
 		string log = Host.Run("load 12\nwait 0.5\nshow sit\nsend CarGrab.isNear\nshow car\nshow controls\nshow leave\nshow joystick\nshow punch\nshow sit\nshow Max");
 		var car = Get("car");
 		Assert.Equal(1.2f, car.position.z, 1);
-		Assert.Contains("sit active=True", log);
-		Assert.Contains("car active=True pos=(2.0, 0.0, 1.2) off=TrafficCarController\ncontrols active=True", log);
-		Assert.Contains("leave active=True", log);
-		Assert.Contains("joystick active=False", log);
-		Assert.Contains("punch active=False", log);
+		log.Has("sit active=True",
+			"car active=True pos=(2.0, 0.0, 1.2) off=TrafficCarController\ncontrols active=True",
+			"leave active=True",
+			"joystick active=False",
+			"punch active=False");
 		Assert.Contains("sit active=False", log.After("punch active=False"));
 		Assert.Contains("Max active=False pos=(3.3, 0.5, 1.2)", log);
 		Host.More("hold 2 Gas");
@@ -68,11 +68,11 @@ public class CityTests {
 		Assert.Contains("Max active=True", log);
 		Assert.Equal(car.position.x + 1.3f, Get("Max").position.x, 2);
 		Assert.Equal(car.position.z, Get("Max").position.z, 2);
-		Assert.Contains("off=CarController,Rotation,TrafficCarController\n", log);
-		Assert.Contains("controls active=False", log);
-		Assert.Contains("joystick active=True", log);
-		Assert.Contains("punch active=True", log);
-		Assert.Contains("leave active=False", log);
+		log.Has("off=CarController,Rotation,TrafficCarController\n",
+			"controls active=False",
+			"joystick active=True",
+			"punch active=True",
+			"leave active=False");
 	}
 
 	[Fact]
@@ -80,20 +80,20 @@ public class CityTests {
 		string log = Host.Run("load 12\nwait 0.1\nhold 2.5 joystick@0,-20\nshow controls\nshow punch\nshow joystick\nshow sit\nshow Main Camera\nwait 1.5\nshow GameOverDialoge\nwait 0.5\nshow GameOverImage");
 		Assert.True(Get("Max").position.y <= -8);
 		Assert.Matches("controls active=False.*\npunch active=False.*\njoystick active=False.*\nsit active=False", log);
-		Assert.Contains("off=SmoothFollow", log);
-		Assert.Contains("GameOverDialoge active=False", log);
-		Assert.Contains("GameOverImage active=True pos=(400.0, 200.0, -500.0) sprite=car-crashed", log);
+		log.Has("off=SmoothFollow",
+			"GameOverDialoge active=False",
+			"GameOverImage active=True pos=(400.0, 200.0, -500.0) sprite=car-crashed");
 	}
 
 	[Fact]
 	public void TheRobberyEndsInTheBriefing () {
 		string log = Host.Run("load 12\nwait 1.9\nshow robber\nshow victim\nwait 0.2\nshow robber\nshow victim\nwait 0.5\nshow robber\nshow victim\nshow help\nwait 1.3\nshow objtext");
-		Assert.Contains("robber active=True pos=(-20.0, 0.0, 10.0) clip=default\nvictim active=True pos=(-20.0, 0.0, 11.0)\n", log);
-		Assert.Contains("clip=walk\nvictim active=True pos=(-20.0, 0.0, 11.0) clip=Death", log);
+		log.Has("robber active=True pos=(-20.0, 0.0, 10.0) clip=default\nvictim active=True pos=(-20.0, 0.0, 11.0)\n",
+			"clip=walk\nvictim active=True pos=(-20.0, 0.0, 11.0) clip=Death");
 		Assert.True(Get("robber").position.x > -20);
-		Assert.Contains("robber active=False", log);
-		Assert.Contains("victim active=False", log);
-		Assert.Contains("help active=True", log);
-		Assert.Contains("text=\"Hey please", log);
+		log.Has("robber active=False",
+			"victim active=False",
+			"help active=True",
+			"text=\"Hey please");
 	}
 }

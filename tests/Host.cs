@@ -26,6 +26,11 @@ static class Host {
 		return said;
 	}
 
+	// Asserts that the log holds each of parts.
+	public static void Has (this string log, params string[] parts) {
+		foreach (var part in parts) Assert.Contains(part, log);
+	}
+
 	// The log from the first line that contains start on.
 	public static string After (this string log, string start) {
 		int at = log.IndexOf(start);

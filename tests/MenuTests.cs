@@ -45,20 +45,20 @@ send MainMenu.Playbutton");
 	[Fact]
 	public void LevelSelectionOpensUnlockedLevelsOnly () {
 		string log = Host.Run("load 2\nwait 0.1\nshow lock1\nshow lock2\nshow lock10\nsend LevelSelection.CheckLevelIslocked 1\nprefs");
-		Assert.Contains("ads: AdMob ShowInterstitialAd\nads: AdMob LoadInterstitialAd False", log);
-		Assert.Contains("lock1 active=False", log);
-		Assert.Contains("lock2 active=True", log);
-		Assert.Contains("lock10 active=True", log);
-		Assert.Contains("sound touch\nads_vid=1\nlevels=1\n", log);
+		log.Has("ads: AdMob ShowInterstitialAd\nads: AdMob LoadInterstitialAd False",
+			"lock1 active=False",
+			"lock2 active=True",
+			"lock10 active=True",
+			"sound touch\nads_vid=1\nlevels=1\n");
 		Runner.Find("LevelSelection").SendMessage("selectLevel");
 		Assert.True(Runner.Find("Loading").activeSelf);
 		Assert.Equal(4, PlayerPrefs.GetInt("level"));
 
 		log = Host.Run("load 2\nwait 0.1\nshow lock3\nshow lock4\nsend LevelSelection.CheckLevelIslocked 2\nprefs", () => PlayerPrefs.SetInt("levels", 3));
-		Assert.Contains("lock3 active=False", log);
-		Assert.Contains("lock4 active=True", log);
-		Assert.Contains("sound touch\nscene 6", log);
-		Assert.Contains("level=6", log);
+		log.Has("lock3 active=False",
+			"lock4 active=True",
+			"sound touch\nscene 6",
+			"level=6");
 		Assert.EndsWith("sound touch\nscene 1\n", Host.Run("load 2\nsend LevelSelection.backButton"));
 	}
 

@@ -14,13 +14,13 @@ public class MissionTests {
 	[Fact]
 	public void BriefingTypesTheCallThenOkStartsTheTruck () {
 		string log = Host.Run("load 4\nwait 1\nshow objtext\nwait 5.6\nshow okButton\nwait 0.1\nshow okButton\nsend Main Camera.okclick\nshow help\nshow controls\nshow FIRE_TRUCK\nhold 1 Gas");
-		Assert.Contains("scene 4\nads: Leadbolt initAdWithSectionId YOUR_LEADBOLT_AUDIO_ID audio\nads: Leadbolt loadAudioAd", log);
-		Assert.Contains("text=\"The City \"", log);
-		Assert.Contains("okButton active=False", log);
-		Assert.Contains("okButton active=True", log);
-		Assert.Contains("help active=False", log);
-		Assert.Contains("controls active=True", log);
-		Assert.Contains("FIRE_TRUCK active=True pos=(0.0, 0.0, 0.0)\n", log);
+		log.Has("scene 4\nads: Leadbolt initAdWithSectionId YOUR_LEADBOLT_AUDIO_ID audio\nads: Leadbolt loadAudioAd",
+			"text=\"The City \"",
+			"okButton active=False",
+			"okButton active=True",
+			"help active=False",
+			"controls active=True",
+			"FIRE_TRUCK active=True pos=(0.0, 0.0, 0.0)\n");
 		Assert.Equal(Get("FIRE_TRUCK").position.z - 10, Get("Main Camera").position.z, 3);
 		Assert.Contains("text=\"Aah! Save us from burnnig, 46, N block Modern Town.\"", Host.Run("load 13\nwait 7\nshow objtext"));
 	}
@@ -57,11 +57,11 @@ public class MissionTests {
 	[Fact]
 	public void TimeIsUpAfterAHundredSeconds () {
 		string log = Host.Run("load 4\nwait 99.9\nshow GameOverDialoge\nwait 0.2\nshow GameOverImage\nshow TimeGameOver\nshow ScoreGameOver\nshow Nextbutton", () => PlayerPrefs.SetInt("Score", 700));
-		Assert.Contains("GameOverDialoge active=False", log);
-		Assert.Contains("ads: Chartboost showInterstitial Default\nsound fail\nGameOverImage active=True pos=(400.0, 200.0, -500.0) sprite=TIMES-UP", log);
-		Assert.Contains("text=\"100 Sec\"", log);
-		Assert.Contains("text=\"700\"", log);
-		Assert.Contains("Nextbutton active=False", log);
+		log.Has("GameOverDialoge active=False",
+			"ads: Chartboost showInterstitial Default\nsound fail\nGameOverImage active=True pos=(400.0, 200.0, -500.0) sprite=TIMES-UP",
+			"text=\"100 Sec\"",
+			"text=\"700\"",
+			"Nextbutton active=False");
 	}
 
 	[Fact]
@@ -75,19 +75,19 @@ public class MissionTests {
 	[Fact]
 	public void ParkingAndWaterCompleteTheMission () {
 		string log = Host.Run(Briefed + "tap camButton\nhold 5 Gas\nwait 1\nshow FIRE_TRUCK\nshow controls\nshow innerCam\nshow waterButton\nsend Parking.startWater\nshow waterButton\nwait 10.1\nshow fire1\nshow fire2\nwait 5\nshow fire2\nwait 5\nshow fire3\nwait 2\nshow TimeGameOver\nshow ScoreGameOver\nshow Nextbutton\nprefs", () => PlayerPrefs.SetInt("Score", 500));
-		Assert.Contains("FIRE_TRUCK active=True pos=(0.0, 0.0, 30.0)", log);
-		Assert.Contains("controls active=False", log);
-		Assert.Contains("innerCam active=False", log);
+		log.Has("FIRE_TRUCK active=True pos=(0.0, 0.0, 30.0)",
+			"controls active=False",
+			"innerCam active=False");
 		Assert.Contains("waterButton active=True", log.After("innerCam"));
 		Assert.Contains("waterButton active=False", log.After("waterButton active=True"));
-		Assert.Contains("fire1 active=False", log);
-		Assert.Contains("fire2 active=True", log);
-		Assert.Contains("fire2 active=False", log);
+		log.Has("fire1 active=False",
+			"fire2 active=True",
+			"fire2 active=False");
 		Assert.Contains("ads: Chartboost showInterstitial Default\nsound mission_complete\n", log.After("fire3 active=False"));
-		Assert.Contains("text=\"" + PlayerPrefs.GetInt("Seconds") + " Sec\"", log);
-		Assert.Contains("text=\"1500\"", log);
-		Assert.Contains("Nextbutton active=True", log);
-		Assert.Contains("levels=2", log);
+		log.Has("text=\"" + PlayerPrefs.GetInt("Seconds") + " Sec\"",
+			"text=\"1500\"",
+			"Nextbutton active=True",
+			"levels=2");
 		Assert.Contains("Nextbutton active=False", Host.Run("load 13\nwait 7\nsend Parking.startWater\nwait 23\nshow Nextbutton"));
 	}
 
@@ -99,10 +99,10 @@ public class MissionTests {
 		Assert.Contains("PauseDialoge active=True", log);
 		Assert.Equal(1, log.Split("ads: AdMob LoadInterstitialAd False").Length - 1);
 		log = Host.More("send Main Camera.ResumeGame\nshow PauseDialoge\nsend Main Camera.RestartGame\nsend Main Camera.GameOverMessage 3\nsend Main Camera.PauseGame\nshow PauseDialoge\nsend Main Camera.NextButton\nwait 0.1\nsend Main Camera.PauseGame\nsend Main Camera.MainMenuButton");
-		Assert.Contains("PauseDialoge active=False pos=(400.0, 240.0, -500.0)\nscene 4", log);
-		Assert.Contains("sound fail\nPauseDialoge active=False", log);
-		Assert.Contains("scene 5", log);
-		Assert.Contains("ads: Leadbolt initAdWithSectionId YOUR_LEADBOLT_INTERSTITIAL_ID display\nads: Leadbolt loadAd\nlog: LeatBolt Called\nscene 1", log);
+		log.Has("PauseDialoge active=False pos=(400.0, 240.0, -500.0)\nscene 4",
+			"sound fail\nPauseDialoge active=False",
+			"scene 5",
+			"ads: Leadbolt initAdWithSectionId YOUR_LEADBOLT_INTERSTITIAL_ID display\nads: Leadbolt loadAd\nlog: LeatBolt Called\nscene 1");
 		Assert.Equal(1, Time.timeScale);
 	}
 
