@@ -19,7 +19,7 @@ public static class Scenes {
 	}
 
 	public static GameObject Named (string name) {
-		return Engine.Objects.FirstOrDefault(g => g.name == name);
+		return Engine.objects.FirstOrDefault(g => g.name == name);
 	}
 
 	static GameObject Make (string name, float x, float y, float z, GameObject parent = null, bool active = true) {

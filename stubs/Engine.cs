@@ -22,8 +22,6 @@ namespace UnityEngine {
 
 		public static void Log (string line) { output.WriteLine(line); }
 
-		public static IEnumerable<GameObject> Objects { get { return objects; } }
-
 		public static void Reset (TextWriter writer) {
 			output = writer;
 			quit = false;
@@ -65,7 +63,6 @@ namespace UnityEngine {
 			int n = pendingLevel;
 			pendingLevel = -1;
 			objects.Clear(); invokes.Clear(); routines.Clear();
-			Physics.touching.Clear();
 			Application.loadedLevel = n;
 			level = 0;
 			Log("scene " + n);
