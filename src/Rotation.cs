@@ -7,7 +7,6 @@ public class Rotation : MonoBehaviour {
 
 	private CarController car;
 	private GameObject handle;
-	public float angle;
 
 	void Start () {
 		car = GetComponent<CarController> ();
@@ -16,7 +15,7 @@ public class Rotation : MonoBehaviour {
 
 	void Update () {
 		Vector3 pointer;
-		angle = 0;
+		float angle = 0;
 		if (Joystick.PointerOn (car.hcamera, handle, out pointer)) {
 			float max = car.maxSteer * car.divider;
 			angle = Mathf.Clamp (pointer.x - handle.transform.position.x, -max, max);

@@ -150,9 +150,14 @@ namespace UnityEngine {
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public void SendMessage (string method, object value = null) {
+			if (!Receive(method, value)) Engine.Log("error: SendMessage " + method + " has no receiver");
+		}
+
+		// Calls method on each script that has it; whether any had it.
+		internal bool Receive (string method, object value) {
 			bool received = false;
 			foreach (var s in components.OfType<MonoBehaviour>().ToList()) received |= Engine.Call(s, method, value);
-			if (!received) Engine.Log("error: SendMessage " + method + " has no receiver");
+			return received;
 		}
 
 		public static GameObject Find (string name) {

@@ -112,12 +112,12 @@ namespace UnityEngine {
 					if (a.isTrigger || b.isTrigger) {
 						var pair = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
 						if (!now.Add(pair) || touching.Contains(pair)) continue;
-						Send(a.gameObject, "OnTriggerEnter", b);
-						Send(b.gameObject, "OnTriggerEnter", a);
+						a.gameObject.Receive("OnTriggerEnter", b);
+						b.gameObject.Receive("OnTriggerEnter", a);
 					} else {
 						now.Add((a, b));
 						var contact = new ContactPoint { thisCollider = a, otherCollider = b };
-						Send(a.gameObject, touching.Contains((a, b)) ? "OnCollisionStay" : "OnCollisionEnter", new Collision { contacts = new[] { contact } });
+						a.gameObject.Receive(touching.Contains((a, b)) ? "OnCollisionStay" : "OnCollisionEnter", new Collision { contacts = new[] { contact } });
 					}
 				}
 			}
@@ -127,10 +127,6 @@ namespace UnityEngine {
 		static bool Moves (Collider c) {
 			var body = c.rigidbody;
 			return body != null && !body.isKinematic || c is CharacterController;
-		}
-
-		static void Send (GameObject g, string method, object value) {
-			foreach (var s in g.components.OfType<MonoBehaviour>().ToList()) Engine.Call(s, method, value);
 		}
 
 		static void Wheels (Transform t, List<WheelCollider> found) {

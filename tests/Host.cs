@@ -26,6 +26,8 @@ static class Host {
 		return said;
 	}
 
+	public static UnityEngine.Transform Get (string name) { return Runner.Find(name).transform; }
+
 	// Asserts that the log holds each of parts.
 	public static void Has (this string log, params string[] parts) {
 		foreach (var part in parts) Assert.Contains(part, log);

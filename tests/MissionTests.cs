@@ -7,8 +7,6 @@ public class MissionTests {
 
 	const string Briefed = "load 4\nwait 7\nsend Main Camera.okclick\n";
 
-	static Transform Get (string name) { return Runner.Find(name).transform; }
-
 	static float Speed (Transform car) { return Vector3.Dot(car.rigidbody.velocity, car.forward); }
 
 	[Fact]
@@ -21,18 +19,18 @@ public class MissionTests {
 			"help active=False",
 			"controls active=True",
 			"FIRE_TRUCK active=True pos=(0.0, 0.0, 0.0)\n");
-		Assert.Equal(Get("FIRE_TRUCK").position.z - 10, Get("Main Camera").position.z, 3);
+		Assert.Equal(Host.Get("FIRE_TRUCK").position.z - 10, Host.Get("Main Camera").position.z, 3);
 		Assert.Contains("text=\"Aah! Save us from burnnig, 46, N block Modern Town.\"", Host.Run("load 13\nwait 7\nshow objtext"));
 	}
 
 	[Fact]
 	public void TruckDrivesSteersBrakesAndReversesByTouch () {
 		Host.Run(Briefed + "hold 1 Gas");
-		var truck = Get("FIRE_TRUCK");
+		var truck = Host.Get("FIRE_TRUCK");
 		var car = truck.GetComponent<CarController>();
 		Assert.Equal(1.44f, Speed(truck), 3);
 		Assert.Equal(1.41f, car.carIdle_audio.pitch, 2);
-		Assert.NotEqual(Quaternion.identity, Get("tyre2").localRotation);
+		Assert.NotEqual(Quaternion.identity, Host.Get("tyre2").localRotation);
 		Host.More("hold 1 Gas handle@60,0");
 		Assert.True(truck.forward.x > 0.05f && truck.position.x > 0);
 		Assert.Equal(0, car.steer);
@@ -50,7 +48,7 @@ public class MissionTests {
 	[Fact]
 	public void TruckDrivesByMouseInTheEditor () {
 		Host.Run("platform WindowsEditor\n" + Briefed + "hold 1 Gas");
-		Assert.Equal(1.44f, Speed(Get("FIRE_TRUCK")), 3);
+		Assert.Equal(1.44f, Speed(Host.Get("FIRE_TRUCK")), 3);
 		Assert.Equal("Race-1", Runner.Find("Gas").GetComponent<SpriteRenderer>().sprite.name);
 	}
 
