@@ -82,7 +82,7 @@ public static class Scenes {
 		select.Levels = new Transform[10];
 		select.locks = new Transform[10];
 		for (int i = 0; i < 10; i++) {
-			var level = Make("level" + (i + 1), 80 + 70 * i, 300, -500);
+			var level = Hud("level" + (i + 1), 80 + 70 * i, 300, null);
 			select.Levels[i] = level.transform;
 			select.locks[i] = Make("lock" + (i + 1), 80 + 70 * i, 300, -500, level, false).transform;
 		}

@@ -218,8 +218,8 @@ public class CarController : MonoBehaviour {
 				}
 				
 				if (Input.GetMouseButtonUp (0)) {
-					// Release only clears input when the pointer is still over that button;
-					// letting go elsewhere leaves apply_gas or apply_brakes set.
+					// Releasing over Gas also wakes the car; a release anywhere clears the
+					// input below.
 					if (Physics.Raycast (ray, out hit)) {
 						if (hit.collider.gameObject.name == "Gas") {
 							if (transform.rigidbody.isKinematic) {
@@ -244,6 +244,12 @@ public class CarController : MonoBehaviour {
 				
 				
 				
+			}
+			if (Input.GetMouseButtonUp (0)) {
+				gas.GetComponent<SpriteRenderer>().sprite = RaceImage ;
+				breakpad.GetComponent<SpriteRenderer>().sprite = BreakImage;
+				apply_brakes = false;
+				apply_gas = false;
 			}
 			if (touchDown) {
 				// Pitch climbs 0.01 per frame up to about 1.41, so a full rev from 1.0 takes
@@ -361,13 +367,16 @@ public class CarController : MonoBehaviour {
 		GetCollider(0).steerAngle = steer ;
 		GetCollider(1).steerAngle = steer ;
 		
-		// Motor torque is written only in the no-brake branch, so while braking the wheels keep
-		// their last motorTorque.
+		// While braking the wheels get no motor torque.
 		if (brake > 0) {
 			GetCollider(0).brakeTorque = brake;
 			GetCollider(1).brakeTorque = brake;
 			GetCollider(2).brakeTorque = brake;
 			GetCollider(3).brakeTorque = brake;
+			GetCollider(0).motorTorque = 0;
+			GetCollider(1).motorTorque = 0;
+			GetCollider(2).motorTorque = 0;
+			GetCollider(3).motorTorque = 0;
 		} else {
 			GetCollider(0).brakeTorque = 0;
 			GetCollider(1).brakeTorque = 0;

@@ -53,10 +53,12 @@ public class LevelSelectionScript : MonoBehaviour {
 
 	public void selectLevel(){
 		for (i =0; i<Levels.Length; i++) {
-			temp = i;
-			GetComponent<AudioSource>().PlayOneShot (touch);
-			CheckLevelIslocked(temp);
-			break;
+			if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit) && hit.collider.transform == Levels[i]) {
+				temp = i;
+				GetComponent<AudioSource>().PlayOneShot (touch);
+				CheckLevelIslocked(temp);
+				break;
+			}
 		}
 	}
 

@@ -41,13 +41,13 @@ public class MaxController : MonoBehaviour {
 
 
 		if (punchingBool) {
-			// Physics.Raycast(ray, out hit) has no distance limit, so the 0.2 scale only sets the
-			// length of the debug line.
+			// The 0.2 scale only sets the length of the debug line. The punch reaches 1 unit: a
+			// citizen in touch (both radii 0.5) stands 0.5 ahead.
 			Vector3 forward = middle.transform.TransformDirection (Vector3.forward) * 0.2f;
 			Debug.DrawRay(middle.transform.position,forward, Color.green );
 
 			ray = new Ray (middle.transform.position, forward);
-			if (Physics.Raycast (ray, out hit)) {
+			if (Physics.Raycast (ray, out hit, 1f)) {
 				if (hit.collider.name == "citizen1") {
 					GetComponent<AudioSource>().PlayOneShot (deathSound);
 					hit.collider.gameObject.animation.GetComponent<CharacterController>().enabled = false;

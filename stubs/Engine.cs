@@ -37,6 +37,7 @@ namespace UnityEngine {
 		public static void Frame (Action press = null) {
 			delta = 0.02 * Time.timeScale;
 			now += delta; level += delta; frame++;
+			Input.Follow();
 			if (delta > 0) Physics.Step((float) delta);
 			var scripts = objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (var s in scripts.Where(s => s.gameObject.live && s.enabled && !s.started)) {

@@ -33,12 +33,10 @@ namespace UnityEngine {
 
 		public static Touch GetTouch (int index) { return touches[index]; }
 
-		public static Vector3 mousePosition {
-			get {
-				if (touches.Count > 0) lastMouse = touches[0].position;
-				return lastMouse;
-			}
-		}
+		public static Vector3 mousePosition { get { return lastMouse; } }
+
+		// Each frame the mouse moves to touch 0, and stays where the last touch was.
+		internal static void Follow () { if (touches.Count > 0) lastMouse = touches[0].position; }
 
 		static bool Phase (params TouchPhase[] phases) { return touches.Count > 0 && phases.Contains(touches[0].phase); }
 

@@ -72,9 +72,12 @@ namespace UnityEngine {
 			return Engine.objects.Where(g => g.live).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 		}
 
-		public static bool Raycast (Ray ray, out RaycastHit hit) {
+		public static bool Raycast (Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.MaxValue); }
+
+		// maxDistance is along the ray's direction made unit length.
+		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance) {
 			hit = new RaycastHit();
-			float nearest = float.MaxValue;
+			float nearest = maxDistance / Vector3.Distance(ray.direction, Vector3.zero);
 			foreach (var box in Boxes()) {
 				float enter = float.MinValue, leave = float.MaxValue;
 				for (int i = 0; i < 3; i++) {

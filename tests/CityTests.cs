@@ -22,12 +22,12 @@ public class CityTests {
 
 	[Fact]
 	public void PunchingACitizenAheadScoresWhenTheCoinsFall () {
-		string log = Host.Run("load 12\nwait 0.1\nsend Max.punching\nshow citizen1\nshow citizen1Dead(Clone)\nshow cashFall\nwait 1\nshow cashFall\nprefs");
-		log.Has("sound DeathSound\ncitizen1 active=False pos=(0.0, 0.0, 9.9)",
-			"citizen1Dead(Clone) active=True pos=(0.0, 0.0, 9.9)\ncashFall active=True",
+		string log = Host.Run("load 12\nwait 0.1\nhold 2 joystick@0,40\nsend Max.punching\nshow citizen1\nshow citizen1Dead(Clone)\nshow cashFall\nwait 1\nshow cashFall\nprefs");
+		log.Has("sound DeathSound\ncitizen1 active=False pos=(0.0, 0.0, 7.9)",
+			"citizen1Dead(Clone) active=True pos=(0.0, 0.0, 7.9)\ncashFall active=True",
 			"sound coinSound\ncashFall active=False",
 			"kills=1\nScore=500\n");
-		log = Host.Run("load 12\nwait 0.1\nhold 1.8 joystick@40,0\nsend Max.punching\nwait 1.5\nprefs");
+		log = Host.Run("load 12\nwait 0.1\nsend Max.punching\nwait 1.5\nprefs");
 		Assert.DoesNotContain("sound", log);
 		Assert.DoesNotContain("Score=", log);
 	}

@@ -50,8 +50,8 @@ send MainMenu.Playbutton");
 			"lock2 active=True",
 			"lock10 active=True",
 			"sound touch\nads_vid=1\nlevels=1\n");
-		Runner.Find("LevelSelection").SendMessage("selectLevel");
-		Assert.True(Runner.Find("Loading").activeSelf);
+		Assert.DoesNotContain("scene 4", Host.More("tap level2\nsend LevelSelection.selectLevel"));
+		Assert.Contains("sound touch\nscene 4", Host.More("tap level1\nsend LevelSelection.selectLevel"));
 		Assert.Equal(4, PlayerPrefs.GetInt("level"));
 
 		log = Host.Run("load 2\nwait 0.1\nshow lock3\nshow lock4\nsend LevelSelection.CheckLevelIslocked 2\nprefs", () => PlayerPrefs.SetInt("levels", 3));
