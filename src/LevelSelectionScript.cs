@@ -52,8 +52,9 @@ public class LevelSelectionScript : MonoBehaviour {
 		}
 
 	public void selectLevel(){
+		Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit);
 		for (i =0; i<Levels.Length; i++) {
-			if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit) && hit.collider.transform == Levels[i]) {
+			if (hit.transform == Levels[i]) {
 				temp = i;
 				GetComponent<AudioSource>().PlayOneShot (touch);
 				CheckLevelIslocked(temp);

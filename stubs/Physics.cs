@@ -55,6 +55,8 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
+
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct ContactPoint {
