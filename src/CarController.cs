@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Drives four WheelColliders from on-screen Gas, Break and gear sprites hit by raycasts from
-/// hcamera; the mouse path is used for platform values 0 and 7, touch otherwise.
+/// hcamera; the mouse path is used in the OS X and Windows editors, touch otherwise.
 /// </summary>
 public class CarController : MonoBehaviour {
 	
@@ -59,7 +59,7 @@ public class CarController : MonoBehaviour {
 	public float totalRotation = 0;
 	bool reachedMaxRotation = false;
 	bool isMouseUp = false;
-	private int platform;
+	private RuntimePlatform platform;
 	
 	public int i;
 	bool isCollisionEnable = true;
@@ -108,9 +108,7 @@ public class CarController : MonoBehaviour {
 		isForwardGear = true;
 		apply_gas = false;
 		apply_brakes = false;
-		// Stored as the numeric RuntimePlatform value; Update compares it against the literals 0,
-		// 7, 8 and 11.
-		platform = (int) Application.platform;
+		platform = Application.platform;
 
 		carscript = (CarController) transform.GetComponent("CarController");
 		flag = false;
@@ -175,7 +173,7 @@ public class CarController : MonoBehaviour {
 		Touch touch;
 		int j = Input.touchCount;
 		if (j == 0) {
-			if (platform == 11 || platform == 8) {
+			if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) {
 				power = 0;
 				brake = 0;
 				apply_brakes = false;
@@ -184,7 +182,7 @@ public class CarController : MonoBehaviour {
 		} 
 		// touchDown is recomputed per frame and drives the engine pitch ramp below.
 		touchDown = false;
-		if (platform == 0 || platform == 7) {
+		if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor) {
 			ray = hcamera.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit)) {
 				// Gas reacts while the button is held, but Break and gear only on the press frame,
