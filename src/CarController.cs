@@ -360,7 +360,7 @@ public class CarController : MonoBehaviour {
 			brake = GetComponent<Rigidbody>().mass * 0.055f;
 		} 
 			
-		power = power * enginePower * 1;
+		power = power * enginePower;
 		
 		GetCollider(0).steerAngle = steer ;
 		GetCollider(1).steerAngle = steer ;
@@ -422,7 +422,7 @@ public class CarController : MonoBehaviour {
 	/// Wheel order matters: 0 and 1 are the steered front wheels, 2 and 3 the rear.
 	/// </summary>
 	private WheelCollider GetCollider(int n) {
-		return wheels[n].gameObject.GetComponent<WheelCollider>() as WheelCollider;	
+		return wheels[n].gameObject.GetComponent<WheelCollider>();	
 	}
 	
      
