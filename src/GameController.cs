@@ -75,8 +75,7 @@ public class GameController: MonoBehaviour {
 
 		pausebutton = PauseButton.GetComponent<Button> ();
 
-		GameObject slIdeTemp = new GameObject("Timer");
-		t = slIdeTemp.AddComponent<Timer>();
+		t = new GameObject("Timer").AddComponent<Timer>();
 		TimerPerlevel = new int[] { 100, 100, 100, 100, 100, 100, 100, 100, 100, 100 };
 		// Every mission gets 100 seconds. TimerPerlevel holds the same value for all ten levels,
 		// but the literal is what reaches the timer.
@@ -244,20 +243,20 @@ public class GameController: MonoBehaviour {
 	/// </summary>
 	int ScoreCalculator (){
 
-		int temp;
+		int score;
 		if (PlayerPrefs.GetInt ("Score") == 0) {
-			temp = 1000;
+			score = 1000;
 		} else {
-			temp = PlayerPrefs.GetInt("Score") + 1000;
+			score = PlayerPrefs.GetInt("Score") + 1000;
 		}
-		PlayerPrefs.SetInt ("Score", temp);
-		return temp;
+		PlayerPrefs.SetInt ("Score", score);
+		return score;
 	}
 
 	void carActive(){
-		foreach (GameObject poi in cars) {
-				if (selectedCar != poi.name) {
-					poi.SetActive (false);		
+		foreach (GameObject car in cars) {
+				if (selectedCar != car.name) {
+					car.SetActive (false);		
 				}
 		}	
 	}
