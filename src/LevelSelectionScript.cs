@@ -13,7 +13,7 @@ public class LevelSelectionScript : MonoBehaviour {
 
 	public AudioClip touch;
 	public GameObject Loading;
-	int temp;
+	int selectedLevel;
 		void Start () {
 			if (Application.platform == RuntimePlatform.Android) {
 				AdmobAd.Instance().ShowInterstitialAd();
@@ -25,22 +25,22 @@ public class LevelSelectionScript : MonoBehaviour {
 			}
 			unlocklevel = PlayerPrefs.GetInt ("levels");
 			SetLock ();
-			temp = 0;
+			selectedLevel = 0;
 		}
 
 
 		void Update () {
 
 		}
-	public void CheckLevelIslocked(int temp){
+	public void CheckLevelIslocked(int level){
 			GetComponent<AudioSource>().PlayOneShot (touch);
-			// temp is the 0-based button index. A value of levels=N opens indices 0 to N-1, and
+			// level is the 0-based button index. A value of levels=N opens indices 0 to N-1, and
 			// index 0 loads scene 4.
-			if (temp < unlocklevel) {
-				PlayerPrefs.SetInt ("level", temp + 4);
+			if (level < unlocklevel) {
+				PlayerPrefs.SetInt ("level", level + 4);
 				PlayerPrefs.Save ();
 				Loading.SetActive (true);
-				Application.LoadLevel (temp + 4);
+				Application.LoadLevel (level + 4);
 			}
 	}
 	public void SetLock (){
@@ -55,9 +55,9 @@ public class LevelSelectionScript : MonoBehaviour {
 		Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit);
 		for (i =0; i<Levels.Length; i++) {
 			if (hit.transform == Levels[i]) {
-				temp = i;
+				selectedLevel = i;
 				GetComponent<AudioSource>().PlayOneShot (touch);
-				CheckLevelIslocked(temp);
+				CheckLevelIslocked(selectedLevel);
 				break;
 			}
 		}

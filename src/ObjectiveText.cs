@@ -6,7 +6,7 @@ public class ObjectiveText : MonoBehaviour {
 
 	private string[] objectives;
 	public Text objtext;
-	private string temp;
+	private string objective;
 	public GameObject help;
 	public GameObject okButton;
 	int counter;
@@ -29,7 +29,7 @@ public class ObjectiveText : MonoBehaviour {
 		};
 
 
-		temp = objectives [Application.loadedLevel - 4];
+		objective = objectives [Application.loadedLevel - 4];
 		counter = 0;
 
 	StartCoroutine (delaytext());
@@ -48,9 +48,9 @@ public class ObjectiveText : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 
 		// Disabling this component ends typing early and goes straight to showing OK after 1 s.
-		if ( counter < temp.Length && this.enabled){
+		if ( counter < objective.Length && this.enabled){
 	
-			objtext.text = objtext.text + temp[counter];
+			objtext.text = objtext.text + objective[counter];
 			counter++;
 			StartCoroutine(delaytext());
 		}
