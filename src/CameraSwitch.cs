@@ -11,11 +11,11 @@ public class CameraSwitch : MonoBehaviour {
 	/// <summary>
 	/// Static, so every CameraSwitch instance shares it and Start resets it for all of them.
 	/// </summary>
-	public static bool flag;
+	public static bool isInnerCamOn;
 	// Use this for initialization
 	void Start () {
 	
-		flag = false;
+		isInnerCamOn = false;
 
 	}
 	// Update is called once per frame
@@ -34,17 +34,17 @@ public class CameraSwitch : MonoBehaviour {
 					
 					{
 						// Each press flips the interior camera on or off.
-						if (!flag)
+						if (!isInnerCamOn)
 						
 						{
-						flag = true;
+						isInnerCamOn = true;
 						innerCam.SetActive(true);
 						}
 						else
 						
 						{
 						innerCam.gameObject.SetActive(false);
-						flag = false;
+						isInnerCamOn = false;
 						}
 					}	
 				}

@@ -139,8 +139,8 @@ public class CarController : MonoBehaviour {
 		
 	}
 
-	public void isGameStarted(bool str) {
-		isGameStart = str ;
+	public void isGameStarted(bool started) {
+		isGameStart = started ;
 	}
 
 	void Update () {
